@@ -145,7 +145,7 @@ public class MainMenu : MonoBehaviour
             // Drawn over the whole canvas before the dialog art, so the dialog sits on top of the
             // dimmed menu.
             GUI.Box(new Rect(0,0,native_width,native_height),string.Empty);
-            GUI.DrawTexture(new Rect(0,0,1280,800),quit_main_bg);
+            GUI.DrawTexture(new Rect(0,0,native_width,native_height),quit_main_bg);
             GUI.DrawTexture(new Rect(235,230,810,355),quit_bg);
             
             if(GUI.Button(new Rect(435,450,140,98),string.Empty,btnYes))
