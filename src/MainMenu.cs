@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[System.SerializableAttribute]
+[System.Serializable]
 public class MainMenu : MonoBehaviour
 {
     float native_width;
